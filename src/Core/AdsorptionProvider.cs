@@ -15,14 +15,13 @@ namespace Sytazo.Mathematics.Adsorb.Core
         /// </summary>
         public double PointMoveTolerance 
         { 
-            // The public tolerance reads and writes Alpha on the threshold object; because the
-            // default is a shared static instance, setting this may affect other providers that
-            // use the same default.
+            // The public tolerance reads and writes Alpha on this provider's own threshold object,
+            // so setting it leaves other providers as they were.
             get => PointMoveThreshold.Alpha;
             set => PointMoveThreshold.Alpha = value;
         }
 
-        internal IPointAdsorbMoveThreshold PointMoveThreshold { get; private set; } = PointAdsorbMoveThreshold.DefaultAdsorbMoveThreshold;
+        internal IPointAdsorbMoveThreshold PointMoveThreshold { get; private set; } = new PointAdsorbMoveThreshold();
 
         /// <summary>
         /// 直线吸附的旋转阈值

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Sytazo.Mathematics.Adsorb.Numerics;
 
 namespace Sytazo.Mathematics.Adsorb.Core
@@ -22,5 +24,29 @@ namespace Sytazo.Mathematics.Adsorb.Core
         /// 被吸附到的目标图元列表
         /// </summary>
         public List<Segment> AdsorbedSegments { get; set; }
+
+        /// <summary>
+        /// Lists the candidates already touching, and suggests the shortest move with its target.
+        /// </summary>
+        public static InternalResult FromCandidates<T>(List<(T Target, Vector? MoveVector, bool IsAdsorbed)> suggestMoveTuple, Func<T, Segment> toSegment)
+        {
+            var segments = new List<Segment>();
+            suggestMoveTuple.ForEach(candidate =>
+            {
+                if (candidate.Item3)
+                {
+                    segments.Add(toSegment(candidate.Item1));
+                }
+            });
+            // When no candidate has a move, FirstOrDefault returns a default tuple and SuggestVector
+            // ends up null.
+            var effectiveTuple = suggestMoveTuple.Where(tuple => tuple.Item2 != null).OrderBy(tuple => tuple.Item2!.Value.Length).FirstOrDefault();
+            return new InternalResult
+            {
+                AdsorbedSegments = segments,
+                AdsorbingSegment = toSegment(effectiveTuple.Item1),
+                SuggestVector = effectiveTuple.Item2
+            };
+        }
     }
 }

@@ -70,7 +70,7 @@ public class Line : Segment
         return result;
     }
 
-    private static AdsorptionResult GetMoveAdsorptionResult(List<InternalResult> results)
+    internal static AdsorptionResult GetMoveAdsorptionResult(List<InternalResult> results)
     {
         var result = new AdsorptionResult();
         Vector? moveVector = null;
@@ -106,24 +106,7 @@ public class Line : Segment
         // Distances are compared as squares, so the threshold is squared once here.
         var adsorbDistanceSquare = adsorbDistance * adsorbDistance;
         var suggestMoveTuple = caculater.LineSegmentToPointsSuggestMove(lineMove, points, adsorbDistanceSquare);
-        var segments = new List<Segment>();
-        suggestMoveTuple.ForEach(candidate =>
-        {
-            if (candidate.Item3)
-            {
-                var point = candidate.Item1.ToCorePoint();
-                segments.Add(point);
-            }
-        });
-        // When no candidate has a move, FirstOrDefault returns a default tuple and SuggestVector
-        // ends up null.
-        var effectiveTuple = suggestMoveTuple.Where(tuple => tuple.Item2 != null).OrderBy(tuple => tuple.Item2!.Value.Length).FirstOrDefault();
-        return new InternalResult
-        {
-            AdsorbedSegments = segments,
-            AdsorbingSegment = effectiveTuple.Item1.ToCorePoint(),
-            SuggestVector = effectiveTuple.Item2
-        };
+        return InternalResult.FromCandidates(suggestMoveTuple, point => point.ToCorePoint());
     }
 
     private InternalResult GetLineSegementToLineSegementVector(MovementMatrix movement, double adsorbDistance)
@@ -133,22 +116,7 @@ public class Line : Segment
         var lines = AdsorbleSegments.Lines;
         var adsorbDistanceSquare = adsorbDistance * adsorbDistance;
         var suggestMoveTuple = caculater.LineSegmentToLineSegmentsSuggestMove(lineMove, lines, adsorbDistanceSquare, Settings.LineCoincideThreshold);
-        var segments = new List<Segment>();
-        suggestMoveTuple.ForEach(candidate =>
-        {
-            if (candidate.Item3)
-            {
-                var line = candidate.Item1.ToCoreLine();
-                segments.Add(line);
-            }
-        });
-        var effectiveTuple = suggestMoveTuple.Where(tuple => tuple.Item2 != null).OrderBy(tuple => tuple.Item2!.Value.Length).FirstOrDefault();
-        return new InternalResult
-        {
-            AdsorbedSegments = segments,
-            AdsorbingSegment = effectiveTuple.Item1.ToCoreLine(),
-            SuggestVector = effectiveTuple.Item2
-        };
+        return InternalResult.FromCandidates(suggestMoveTuple, line => line.ToCoreLine());
     }
 
 
