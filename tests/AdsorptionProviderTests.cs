@@ -86,7 +86,9 @@ public class AdsorptionProviderTests
     {
         var target = new Line(new Point(x1, y1), new Point(x2, y2));
         var movement = new MovementMatrix { Matrix = Matrix.GetTranslateMatrix(0, 1), Origin = new Point(3, -7) };
-        var result = Provider.Adsorb(Dragged(), new List<Segment> { target }, movement, 3);
+        // A farther nearly parallel line listed after the target must not take the turn from it.
+        var farther = new Line(new Point(-5, 2.8), new Point(15, 3.3));
+        var result = Provider.Adsorb(Dragged(), new List<Segment> { target, farther }, movement, 3);
         Assert.Null(result.TranslateMatrix);
         var matrix = result.RotateTranslateMatrix.Value;
         foreach (var (x, y) in new[] { (0d, 0d), (10d, 0d) })

@@ -134,6 +134,7 @@ public class Line : Segment
         Vector? moveVector = null;
         Segment suggestSegment = null;
         Matrix? resultMatrix = null;
+        double? resultMoveLength = null;
         lines.ForEach(segment =>
         {
             // Parallel lines are handled only by translation; rotation is tried only for lines
@@ -196,6 +197,7 @@ public class Line : Segment
                 {
                     var translateMatrix = Matrix.GetUnitMatrix();
                     var point = onePointResult.Value.Item1;
+                    var moveLength = 0d;
 
                     // When the chosen point does not coincide, its suggested vector is applied as
                     // an extra translation first; a null vector here throws.
@@ -203,6 +205,7 @@ public class Line : Segment
                     {
                         var vector = onePointResult.Value.Item2 ?? throw new ArgumentException($"此处的{onePointResult}不可被吸附，旋转中心计算出现错误");
                         translateMatrix = Matrix.GetTranslateMatrix(vector.X, vector.Y);
+                        moveLength = vector.Length;
                     }
                     // The rotation is built around the chosen point: shift it to the origin,
                     // rotate, then shift it back.
@@ -210,9 +213,13 @@ public class Line : Segment
                     var transformInverseMatrix = Matrix.GetTranslateMatrix(point.X - movement.Origin.X, point.Y - movement.Origin.Y);
                     //平移（-M1.x,-M1.y)=> 旋转 ((angle,direction)) => 平移 (M1.x,M1.y)
                     var matrix = Matrix.GetRotateMatrix(angle, -direciton);
-                    // Each qualifying line overwrites resultMatrix, so the last matching line in
-                    // list order decides the matrix.
-                    resultMatrix = translateMatrix * transformMatrix * matrix * transformInverseMatrix;
+                    // The line needing the shortest move decides the matrix; on equal moves the
+                    // earlier line in list order wins.
+                    if (resultMoveLength == null || moveLength < resultMoveLength)
+                    {
+                        resultMoveLength = moveLength;
+                        resultMatrix = translateMatrix * transformMatrix * matrix * transformInverseMatrix;
+                    }
                 }
             }
         });
