@@ -124,7 +124,7 @@ public class Line : Segment
     {
         // The angle check compares cosines, so a larger cosine means a smaller angle; lines below
         // cos(threshold) are skipped.
-        var angleValue = Math.Cos(radianThreshold);
+        var cosThreshold = Math.Cos(radianThreshold);
         var caculater = new LineSegmentToLineSegmentsMathematicsAdsorbMove();
         var lineMove = GetLineSegmentMove(movement);
         var lines = AdsorbleSegments.Lines;
@@ -141,8 +141,8 @@ public class Line : Segment
             // that are not parallel.
             if (lineMove.Line.Line.AreParallel(segment.Line))
             {
-                var suggestMove = caculater.LineSegmentToLineSegmentSuggestMove(lineMove, segment, adsorbDistanceSquare, Settings.LineCoincideThreshold, out bool isSucceed);
-                if (isSucceed)
+                var suggestMove = caculater.LineSegmentToLineSegmentSuggestMove(lineMove, segment, adsorbDistanceSquare, Settings.LineCoincideThreshold, out bool isAdsorbed);
+                if (isAdsorbed)
                 {
                     segments.Add(segment.ToCoreLine());
                 }
@@ -161,10 +161,10 @@ public class Line : Segment
             }
             else
             {
-                var (angle, direciton) = lineMove.Line.Line.GetAngleTrigonometricValue(segment.Line);
+                var (cos, sin) = lineMove.Line.Line.GetAngleTrigonometricValue(segment.Line);
                 // The angle between the lines exceeds the rotation threshold, so this line is not
                 // a rotation target.
-                if (angle < angleValue)
+                if (cos < cosThreshold)
                 {
                     return;
                 }
@@ -211,8 +211,8 @@ public class Line : Segment
                     // rotate, then shift it back.
                     var transformMatrix = Matrix.GetTranslateMatrix(movement.Origin.X - point.X, movement.Origin.Y - point.Y);
                     var transformInverseMatrix = Matrix.GetTranslateMatrix(point.X - movement.Origin.X, point.Y - movement.Origin.Y);
-                    //平移（-M1.x,-M1.y)=> 旋转 ((angle,direction)) => 平移 (M1.x,M1.y)
-                    var matrix = Matrix.GetRotateMatrix(angle, -direciton);
+                    //平移（-M1.x,-M1.y)=> 旋转 ((cos,sin)) => 平移 (M1.x,M1.y)
+                    var matrix = Matrix.GetRotateMatrix(cos, -sin);
                     // The line needing the shortest move decides the matrix; on equal moves the
                     // earlier line in list order wins.
                     if (resultMoveLength == null || moveLength < resultMoveLength)

@@ -71,7 +71,7 @@ public struct LineEquation
     /// The cosine and sine of the signed angle that turns this line onto the other, the other's
     /// direction taken so that the cosine is not negative.
     /// </summary>
-    public (double, double) GetAngleTrigonometricValue(LineEquation other)
+    public (double Cos, double Sin) GetAngleTrigonometricValue(LineEquation other)
     {
         var angle = Vector.AngleBetween(direction, other.direction);
         var (cos, sin) = (Math.Cos(angle), Math.Sin(angle));
