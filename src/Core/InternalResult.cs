@@ -33,19 +33,19 @@ namespace Sytazo.Mathematics.Adsorb.Core
             var segments = new List<Segment>();
             suggestMoveTuple.ForEach(candidate =>
             {
-                if (candidate.Item3)
+                if (candidate.IsAdsorbed)
                 {
-                    segments.Add(toSegment(candidate.Item1));
+                    segments.Add(toSegment(candidate.Target));
                 }
             });
             // When no candidate has a move, FirstOrDefault returns a default tuple and SuggestVector
             // ends up null.
-            var effectiveTuple = suggestMoveTuple.Where(tuple => tuple.Item2 != null).OrderBy(tuple => tuple.Item2!.Value.Length).FirstOrDefault();
+            var effectiveTuple = suggestMoveTuple.Where(tuple => tuple.MoveVector != null).OrderBy(tuple => tuple.MoveVector!.Value.Length).FirstOrDefault();
             return new InternalResult
             {
                 AdsorbedSegments = segments,
-                AdsorbingSegment = toSegment(effectiveTuple.Item1),
-                SuggestVector = effectiveTuple.Item2
+                AdsorbingSegment = toSegment(effectiveTuple.Target),
+                SuggestVector = effectiveTuple.MoveVector
             };
         }
     }

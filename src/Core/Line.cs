@@ -169,7 +169,7 @@ public class Line : Segment
                     return;
                 }
                 var intersections = parallelogram.GetIntersections(segment);
-                (Numerics.Point, Vector?, bool)? onePointResult = null;
+                (Numerics.Point Point, Vector? MoveVector, bool IsAdsorbed)? onePointResult = null;
                 // When the parallelogram swept by the moving line does not cross the segment's
                 // edges, the segment may lie wholly inside it; that is tested by clipping the
                 // infinite line to the parallelogram and checking both endpoints.
@@ -196,14 +196,14 @@ public class Line : Segment
                 if (onePointResult != null)
                 {
                     var translateMatrix = Matrix.GetUnitMatrix();
-                    var point = onePointResult.Value.Item1;
+                    var point = onePointResult.Value.Point;
                     var moveLength = 0d;
 
                     // When the chosen point does not coincide, its suggested vector is applied as
                     // an extra translation first; a null vector here throws.
-                    if (!onePointResult.Value.Item3)
+                    if (!onePointResult.Value.IsAdsorbed)
                     {
-                        var vector = onePointResult.Value.Item2 ?? throw new ArgumentException($"此处的{onePointResult}不可被吸附，旋转中心计算出现错误");
+                        var vector = onePointResult.Value.MoveVector ?? throw new ArgumentException($"此处的{onePointResult}不可被吸附，旋转中心计算出现错误");
                         translateMatrix = Matrix.GetTranslateMatrix(vector.X, vector.Y);
                         moveLength = vector.Length;
                     }
@@ -239,13 +239,13 @@ public class Line : Segment
     /// <param name="lineSegmentMove"></param>
     /// <param name="adsorbDistanceSquare"></param>
     /// <exception cref="ArgumentException"></exception>
-    private (Numerics.Point, Vector?, bool) GetOriginPoint(List<Numerics.Point> intersections, LineSegmentMove lineSegmentMove, double adsorbDistanceSquare)
+    private (Numerics.Point Point, Vector? MoveVector, bool IsAdsorbed) GetOriginPoint(List<Numerics.Point> intersections, LineSegmentMove lineSegmentMove, double adsorbDistanceSquare)
     {
         var points = new LineSegmentToPointsMathematicsAdsorbMove();
         var canPointMoveTuple = points.LineSegmentToPointsSuggestMove(lineSegmentMove, intersections, adsorbDistanceSquare);
 
         // A coinciding point is preferred over any point that needs a move.
-        var mayEqual = canPointMoveTuple.Where(candidate => candidate.Item3).ToList();
+        var mayEqual = canPointMoveTuple.Where(candidate => candidate.IsAdsorbed).ToList();
 
         if (mayEqual.Any())
         {
@@ -254,7 +254,7 @@ public class Line : Segment
 
         // Otherwise the point with the shortest suggested move is chosen; if none can be reached,
         // the exception message lists the inputs.
-        var availiableTuple = canPointMoveTuple.Where(candidate => candidate.Item2 != null).OrderBy(candidate => candidate.Item2!.Value.Length).ToList();
+        var availiableTuple = canPointMoveTuple.Where(candidate => candidate.MoveVector != null).OrderBy(candidate => candidate.MoveVector!.Value.Length).ToList();
         if (!availiableTuple.Any())
         {
             //投影点无法吸附
